@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO.IsolatedStorage;
 using Microsoft.Advertising.Mobile.Xna;
 using Microsoft.Phone.Shell;
@@ -120,7 +121,7 @@ namespace SimpleSleepWP7.Tests
                 Assert.Equal(35, App.Saved().lastTimerSetting);
                 app.Step(20);
                 app.Step(0.1);
-                Assert.NotEmpty(app.Get<System.Collections.Generic.List<Particle>>("zList"));
+                Assert.NotEmpty(app.Get<List<Particle>>("zList"));
 
                 app.Tap(Up.X, Up.Y);
                 Assert.Equal(35, app.Get<int>("sleepTimer"));
