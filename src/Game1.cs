@@ -620,7 +620,7 @@ namespace SimpleSleepWP7
 
                     // Brings the setting back to 5 to 180 minutes before Draw sees it. Example:
                     // 175 plus a hold of 30 becomes 180.
-                    sleepTimer = (int)MathHelper.Clamp(sleepTimer, 5, 180);
+                    sleepTimer = MathHelper.Clamp(sleepTimer, 5, 180);
                 }
             }
             else
@@ -682,9 +682,9 @@ namespace SimpleSleepWP7
                 // Hours take one digit, and the 180-minute cap gives at most 3:00:00. Example:
                 // 5400 s shows 1:30:00.
                 string text2 = string.Format("{0:0}:{1:00}:{2:00}",ts.Hours,ts.Minutes,ts.Seconds);
-                size = consolas.MeasureString(text2.ToString());
+                size = consolas.MeasureString(text2);
                 location = new Vector2(240 - size.X / 2, 105);
-                spriteBatch.DrawString(consolas, text2.ToString(), location, Color.Red);
+                spriteBatch.DrawString(consolas, text2, location, Color.Red);
                 string text3;
                 if (timerStarted)
                 {
