@@ -406,7 +406,7 @@ namespace SimpleSleepWP7
             float elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
             if (settingsLoaded)
             {
-                TouchState = Microsoft.Xna.Framework.Input.Touch.TouchPanel.GetState();
+                TouchState = TouchPanel.GetState();
                
                 // All queued gestures are drained every frame, so each tap is handled once and
                 // none carry over.
