@@ -214,13 +214,13 @@ namespace SimpleSleepWP7
         /// </summary>
         private void CreateNewFile(IsolatedStorageFile storage)
         {
-            GameSettings now = new GameSettings();
+            GameSettings defaults = new GameSettings();
             storage.CreateDirectory("SimpleSleepWP7");
             string path = string.Format(@"{0}\{1}", "SimpleSleepWP7", "gameSettings.dat");
             using (IsolatedStorageFileStream file = storage.CreateFile(path))
             {
                 XmlSerializer xml = new XmlSerializer(typeof(GameSettings));
-                xml.Serialize(file, now);
+                xml.Serialize(file, defaults);
             }
            
         }
